@@ -81,6 +81,7 @@ namespace CameraMap
             WebResponse httpResponse = request.GetResponse();
             Stream stream = httpResponse.GetResponseStream();
             map.Image = new Bitmap(stream);
+            httpResponse.Close();
         }
 
         private void timerMarkets_Tick(object sender, EventArgs e)
