@@ -107,7 +107,7 @@ namespace CameraMap
                 // This inverts the zoom-4 map centred on 37,-96. A click at (800,150) on the
                 // 1000x500 map gives latitude 37 + (150-250)/-13.77 ≈ 44.3 and longitude -96 +
                 // (800-500)/11 ≈ -68.7.
-                GeoCoordinate point = new GeoCoordinate(37 + (e.Y - map.Height / 2) / pixelPerDegreeLatitude, -96 + (e.X - map.Width / 2) / pixelPerDegreeLongitude);
+                GeoCoordinate point = new GeoCoordinate(37 + (e.Y - map.Image.Height / 2) / pixelPerDegreeLatitude, -96 + (e.X - map.Image.Width / 2) / pixelPerDegreeLongitude);
                 float minDistance = float.MaxValue;
                 // The market whose centre is closest to the click is kept, and location is
                 // replaced only by a strictly closer one.
