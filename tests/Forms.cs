@@ -1,0 +1,62 @@
+using System;
+using System.Net;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Xunit;
+
+// The forms share one display and one message queue a thread: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CameraTests
+{
+    /// <summary>Reaches the forms' private members, as no control shows them.</summary>
+    static class Forms
+    {
+        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        public static T Get<T>(object form, string field)
+        {
+            return (T) form.GetType().GetField(field, Private).GetValue(form);
+        }
+
+        /// <summary>Raises a protected event method of a control or timer, such as OnTick or OnMouseUp.</summary>
+        public static void Raise(object target, string method, EventArgs e)
+        {
+            target.GetType().GetMethod(method, Private).Invoke(target, new object[] { e });
+        }
+    }
+
+    /// <summary>Notes each static map the programs ask for, and asks for it as they would.</summary>
+    class MapRequests : IWebRequestCreate
+    {
+        static Uri last;
+
+        static MapRequests()
+        {
+            WebRequest.RegisterPrefix("http://www.mapquestapi.com/staticmap/", new MapRequests());
+        }
+
+        /// <summary>The items of the last map's locations, each "lat,lng" with its "|marker" or "|flag-N" if any.</summary>
+        public static string[] Locations()
+        {
+            return Regex.Match(Query, "locations=([^&]*)").Groups[1].Value.Split(new[] { "||" }, StringSplitOptions.None);
+        }
+
+        public static string Query
+        {
+            get { return Uri.UnescapeDataString(last.Query); }
+        }
+
+        /// <summary>Called before the first request to be noted.</summary>
+        public static void Record()
+        {
+        }
+
+        public WebRequest Create(Uri uri)
+        {
+            last = uri;
+            return WebRequest.CreateDefault(uri);
+        }
+    }
+}
