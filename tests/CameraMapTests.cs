@@ -17,7 +17,7 @@ namespace CameraTests
 
         public CameraMapTests()
         {
-            MapRequests.Record();
+            MapRequests.Start();
         }
 
         static MainForm Loaded()

@@ -11,7 +11,7 @@ namespace CameraTests
     {
         public CamerasNearbyTests()
         {
-            MapRequests.Record();
+            MapRequests.Start();
         }
 
         /// <summary>The texts of labelPrefix1..3, null for a hidden one.</summary>

@@ -32,11 +32,6 @@ namespace CameraTests
     {
         static Uri last;
 
-        static MapRequests()
-        {
-            WebRequest.RegisterPrefix("http://www.mapquestapi.com/staticmap/", new MapRequests());
-        }
-
         /// <summary>The items of the last map's locations, each "lat,lng" with its "|marker" or "|flag-N" if any.</summary>
         public static string[] Locations()
         {
@@ -48,9 +43,10 @@ namespace CameraTests
             get { return Uri.UnescapeDataString(last.Query); }
         }
 
-        /// <summary>Called before the first request to be noted.</summary>
-        public static void Record()
+        /// <summary>Notes the map requests from now on; a second call changes nothing.</summary>
+        public static void Start()
         {
+            WebRequest.RegisterPrefix("http://www.mapquestapi.com/staticmap/", new MapRequests());
         }
 
         public WebRequest Create(Uri uri)
