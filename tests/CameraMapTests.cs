@@ -81,14 +81,15 @@ namespace CameraTests
             {
                 PictureBox map = Forms.Get<PictureBox>(form, "map");
                 DataRowCollection markets = Forms.Get<DataRowCollection>(form, "markets");
+                System.Windows.Forms.Timer timerMarkets = Forms.Get<System.Windows.Forms.Timer>(form, "timerMarkets");
                 Image shown = map.Image;
-                Forms.Raise(Forms.Get<System.Windows.Forms.Timer>(form, "timerMarkets"), "OnTick", EventArgs.Empty);
+                Forms.Raise(timerMarkets, "OnTick", EventArgs.Empty);
                 Assert.NotSame(markets, Forms.Get<DataRowCollection>(form, "markets"));
                 Assert.NotSame(shown, map.Image);
 
                 ClickMap(form, 42.3314, -83.0458);
                 shown = map.Image;
-                Forms.Raise(Forms.Get<System.Windows.Forms.Timer>(form, "timerMarkets"), "OnTick", EventArgs.Empty);
+                Forms.Raise(timerMarkets, "OnTick", EventArgs.Empty);
                 Assert.Same(shown, map.Image);
 
                 DataRowCollection cameras = Forms.Get<DataRowCollection>(form, "cameras");
