@@ -24,9 +24,14 @@ namespace CameraTests
         {
             MainForm form = new MainForm();
             form.Show();
+            Search(form, address);
+            return form;
+        }
+
+        static void Search(MainForm form, string address)
+        {
             Forms.Get<TextBox>(form, "textBoxAddress").Text = address;
             Forms.Get<Button>(form, "buttonFind").PerformClick();
-            return form;
         }
 
         [Fact]
@@ -52,8 +57,10 @@ namespace CameraTests
         [Fact]
         public void FewerThanThreeCamerasLeaveTheOtherSlotsHidden()
         {
-            using (MainForm form = Find("233 S Wacker Dr, Chicago, IL 60606"))
+            using (MainForm form = Find("2100 Woodward Ave, Detroit, MI 48201, USA"))
             {
+                // A second search finds fewer cameras.
+                Search(form, "233 S Wacker Dr, Chicago, IL 60606");
                 // I-55 at Cicero Ave is beyond 5 miles; I-90/94 at Monroe St reports no view at all.
                 Assert.Equal(new[] { "1: I-90/94 at Monroe St", "2: Lake Shore Dr at Chicago Ave", null }, Slots(form, "labelName"));
                 Assert.Equal(new[] { "Camera can face North/South/East/West", "Camera is currently facing South", null }, Slots(form, "labelView"));

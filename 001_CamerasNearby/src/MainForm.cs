@@ -142,6 +142,13 @@ namespace CamerasNearby
 			for(int i = 0; i < 3; i++)
 				if(cameras.Count > i)
 					ShowCamera(i);
+				else
+				{
+					// A slot filled by an earlier search goes back to its empty, hidden state.
+					((PictureBox) this.Controls.Find("pictureBox" + (i + 1), false)[0]).Image = null;
+					foreach(String label in new String[] { "labelName", "labelView", "labelCollected", "labelCopyright" })
+						this.Controls.Find(label + (i + 1), false)[0].Visible = false;
+				}
 		}
 
 
