@@ -61,13 +61,15 @@ namespace CameraTests
         {
             using (MainForm form = Loaded())
             {
-                ClickMap(form, 42.5, -83.5); // nearer Detroit than any other market
+                // On a machine that writes decimals with a comma.
+                Forms.InCulture("de-DE", () => ClickMap(form, 42.5, -83.5)); // nearer Detroit than any other market
                 Assert.Equal("Click on map to see market locations", Status(form));
-                Assert.EndsWith("|marker", MapRequests.Locations()[0]);
+                Assert.Matches(@"^42\.33\d*,-83\.04\d*\|marker$", MapRequests.Locations()[0]);
                 Assert.Equal(DetroitCameras, MapRequests.Locations().Skip(1));
-                ClickMap(form, 0, 0);
+                Forms.InCulture("de-DE", () => ClickMap(form, 0, 0));
                 Assert.Equal("Click on market to see camera locations", Status(form));
                 Assert.Contains("zoom=4", MapRequests.Query);
+                Assert.Contains("42.3314,-83.0458", MapRequests.Locations());
                 ClickMap(form, 41.8781, -87.6298);
                 // I-55 at Cicero Ave lies 12.8 km from Chicago's centre.
                 Assert.Equal(new[] { "41.8806,-87.643", "41.8967,-87.617" }, MapRequests.Locations().Skip(1));

@@ -59,12 +59,14 @@ namespace CameraTests
         {
             using (MainForm form = Find("2100 Woodward Ave, Detroit, MI 48201, USA"))
             {
-                // A second search finds fewer cameras.
-                Search(form, "233 S Wacker Dr, Chicago, IL 60606");
+                // A second search, on a machine that writes decimals with a comma, finds fewer cameras.
+                Forms.InCulture("de-DE", () => Search(form, "233 S Wacker Dr, Chicago, IL 60606"));
                 // I-55 at Cicero Ave is beyond 5 miles; I-90/94 at Monroe St reports no view at all.
                 Assert.Equal(new[] { "1: I-90/94 at Monroe St", "2: Lake Shore Dr at Chicago Ave", null }, Slots(form, "labelName"));
                 Assert.Equal(new[] { "Camera can face North/South/East/West", "Camera is currently facing South", null }, Slots(form, "labelView"));
                 Assert.Null(Forms.Get<PictureBox>(form, "pictureBox3").Image);
+                Assert.Matches(@"^41\.87\d*,-87\.63\d*$", MapRequests.Locations()[0]);
+                Assert.Equal(new[] { "41.8806,-87.643|flag-1", "41.8967,-87.617|flag-2" }, MapRequests.Locations().Skip(1));
             }
         }
     }

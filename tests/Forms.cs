@@ -1,7 +1,9 @@
 using System;
+using System.Globalization;
 using System.Net;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -24,6 +26,21 @@ namespace CameraTests
         public static void Raise(object target, string method, EventArgs e)
         {
             target.GetType().GetMethod(method, Private).Invoke(target, new object[] { e });
+        }
+
+        /// <summary>Runs the action in the named culture, as on a machine set to it.</summary>
+        public static void InCulture(string name, Action action)
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
@@ -123,12 +124,12 @@ namespace CamerasNearby
 
 			// Show cameras and address on map
 			
-			String cameraPlacemarks = Location.Latitude.ToString() + "," + Location.Longitude.ToString();
+			String cameraPlacemarks = String.Format(CultureInfo.InvariantCulture, "{0},{1}", Location.Latitude, Location.Longitude);
 
 			// The address goes first, then each camera as a numbered flag, e.g.
 			// "42.33,-83.05||42.34,-83.06|flag-1". Flag N matches labelNameN and pictureBoxN.
 			for (int a = 0; a < cameras.Count; a++)
-				cameraPlacemarks = cameraPlacemarks + "||" + cameras[a]["Latitude"] + "," + cameras[a]["Longitude"] + "|flag-" + (a+1);
+				cameraPlacemarks = cameraPlacemarks + "||" + String.Format(CultureInfo.InvariantCulture, "{0},{1}", cameras[a]["Latitude"], cameras[a]["Longitude"]) + "|flag-" + (a+1);
 
 			webrequest = (HttpWebRequest)WebRequest.Create("http://www.mapquestapi.com/staticmap/v5/map?key=" + MapQuestPassword + "&size=800,470&locations=" + cameraPlacemarks);
 			webresponse = webrequest.GetResponse();

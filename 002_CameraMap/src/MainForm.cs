@@ -4,6 +4,7 @@ namespace CameraMap
     using System.Data;
     using System.Device.Location;
     using System.Drawing;
+    using System.Globalization;
     using System.IO;
     using System.Net;
     using System.Threading.Tasks;
@@ -74,9 +75,9 @@ namespace CameraMap
         {
             showingCameras = false;
             // This needs at least one market, and pins are joined with "||".
-            string pins = markets[0]["CenterLatitude"] + "," + markets[0]["CenterLongitude"];
+            string pins = string.Format(CultureInfo.InvariantCulture, "{0},{1}", markets[0]["CenterLatitude"], markets[0]["CenterLongitude"]);
             for (int i = 1; i < markets.Count; i++)
-                pins += "||" + markets[i]["CenterLatitude"] + "," + markets[i]["CenterLongitude"];
+                pins += string.Format(CultureInfo.InvariantCulture, "||{0},{1}", markets[i]["CenterLatitude"], markets[i]["CenterLongitude"]);
             HttpWebRequest request = (HttpWebRequest) WebRequest.Create("http://www.mapquestapi.com/staticmap/v5/map?key=" + MapQuestPassword + "&size=1000,500&zoom=4&center=37,-96&locations=" + pins + "&defaultMarker=via-00FF00");
             WebResponse httpResponse = request.GetResponse();
             Stream stream = httpResponse.GetResponseStream();
@@ -169,13 +170,13 @@ namespace CameraMap
         private void ShowCameraMap()
         {
             showingCameras = true;
-            string pins = location.Latitude + "," + location.Longitude + "|marker";
+            string pins = string.Format(CultureInfo.InvariantCulture, "{0},{1}|marker", location.Latitude, location.Longitude);
             for (int i = 0; i < cameras.Count; i++)
             {
                 GeoCoordinate point = new GeoCoordinate((float) cameras[i]["Latitude"], (float) cameras[i]["Longitude"]);
                 // 10000 m is the 10 km radius around the chosen market.
                 if (point.GetDistanceTo(location) < 10000) // points are in meters, e.g. 1609 meters in a mile. one degree latitude is 69 miles
-                    pins += "||" + cameras[i]["Latitude"] + "," + cameras[i]["Longitude"];
+                    pins += string.Format(CultureInfo.InvariantCulture, "||{0},{1}", cameras[i]["Latitude"], cameras[i]["Longitude"]);
                 // Pins past 8000 characters are dropped, and the market marker always comes first.
                 if (pins.Length > 8000)
                 {
