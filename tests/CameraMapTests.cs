@@ -1,7 +1,9 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CameraMap;
@@ -73,6 +75,28 @@ namespace CameraTests
                 ClickMap(form, 41.8781, -87.6298);
                 // I-55 at Cicero Ave lies 12.8 km from Chicago's centre.
                 Assert.Equal(new[] { "41.8806,-87.643", "41.8967,-87.617" }, MapRequests.Locations().Skip(1));
+            }
+        }
+
+        [Fact]
+        public void CameraMapShowsOnlyTheMarketWhenEveryBoxFails()
+        {
+            using (MainForm form = Loaded())
+            {
+                // Without its data file the camera service answers no call.
+                string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cameras.xml");
+                File.Move(data, data + ".away");
+                try
+                {
+                    typeof(MainForm).GetMethod("RefreshCameras", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                }
+                finally
+                {
+                    File.Move(data + ".away", data);
+                }
+                ClickMap(form, 42.5, -83.5);
+                Assert.Equal("Click on map to see market locations", Status(form));
+                Assert.Single(MapRequests.Locations());
             }
         }
 

@@ -160,11 +160,11 @@ namespace CameraMap
             Console.WriteLine((int) (DateTime.Now - start).TotalSeconds + " total");
             DataSet ds = new DataSet();
             // A box whose request failed stays null and is skipped, so its cameras are missing
-            // until the next refresh.
+            // until the next refresh; when every box fails, the camera list is empty.
             foreach (DataSet box in boxes)
                 if (box != null)
                     ds.Merge(box);
-            cameras = ds.Tables["Cameras"].Rows;
+            cameras = (ds.Tables["Cameras"] ?? ds.Tables.Add("Cameras")).Rows;
         }
 
         private void ShowCameraMap()
