@@ -155,7 +155,7 @@ namespace CameraMap
                         Console.WriteLine("failed " + (-126 + i % xTiles * tileSize) + " " + (24 + i / xTiles * tileSize) + " in " +
                                           (int) (DateTime.Now - assignStart).TotalSeconds);
                     }
-                    ++count;
+                    System.Threading.Interlocked.Increment(ref count);
                 });
             Console.WriteLine((int) (DateTime.Now - start).TotalSeconds + " total");
             DataSet ds = new DataSet();
