@@ -129,7 +129,7 @@ namespace CamerasNearby
 			// The address goes first, then each camera as a numbered flag, e.g.
 			// "42.33,-83.05||42.34,-83.06|flag-1". Flag N matches labelNameN and pictureBoxN.
 			for (int a = 0; a < cameras.Count; a++)
-				cameraPlacemarks = cameraPlacemarks + "||" + String.Format(CultureInfo.InvariantCulture, "{0},{1}", cameras[a]["Latitude"], cameras[a]["Longitude"]) + "|flag-" + (a+1);
+				cameraPlacemarks = cameraPlacemarks + String.Format(CultureInfo.InvariantCulture, "||{0},{1}|flag-{2}", cameras[a]["Latitude"], cameras[a]["Longitude"], a+1);
 
 			webrequest = (HttpWebRequest)WebRequest.Create("http://www.mapquestapi.com/staticmap/v5/map?key=" + MapQuestPassword + "&size=800,470&locations=" + cameraPlacemarks);
 			webresponse = webrequest.GetResponse();
