@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CameraMap;
@@ -33,7 +32,7 @@ namespace CameraTests
         static void ClickMap(MainForm form, double latitude, double longitude)
         {
             int x = 500 + (int) Math.Round((longitude + 96) * 11), y = 250 + (int) Math.Round((latitude - 37) * 11 / -Math.Cos(37 * Math.PI / 180));
-            Forms.Raise(Forms.Get<PictureBox>(form, "map"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            Forms.Call(Forms.Get<PictureBox>(form, "map"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
         }
 
         static string Status(MainForm form)
@@ -88,7 +87,7 @@ namespace CameraTests
                 File.Move(data, data + ".away");
                 try
                 {
-                    typeof(MainForm).GetMethod("RefreshCameras", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                    Forms.Call(form, "RefreshCameras");
                 }
                 finally
                 {
@@ -109,19 +108,19 @@ namespace CameraTests
                 DataRowCollection markets = Forms.Get<DataRowCollection>(form, "markets");
                 System.Windows.Forms.Timer timerMarkets = Forms.Get<System.Windows.Forms.Timer>(form, "timerMarkets");
                 Image shown = map.Image;
-                Forms.Raise(timerMarkets, "OnTick", EventArgs.Empty);
+                Forms.Call(timerMarkets, "OnTick", EventArgs.Empty);
                 Assert.NotSame(markets, Forms.Get<DataRowCollection>(form, "markets"));
                 Assert.NotSame(shown, map.Image);
 
                 ClickMap(form, 42.3314, -83.0458);
                 shown = map.Image;
-                Forms.Raise(timerMarkets, "OnTick", EventArgs.Empty);
+                Forms.Call(timerMarkets, "OnTick", EventArgs.Empty);
                 Assert.Same(shown, map.Image);
 
                 DataRowCollection cameras = Forms.Get<DataRowCollection>(form, "cameras");
                 // The tick awaits the download and comes back to this thread through its queue.
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                Forms.Raise(Forms.Get<System.Windows.Forms.Timer>(form, "timerCameras"), "OnTick", EventArgs.Empty);
+                Forms.Call(Forms.Get<System.Windows.Forms.Timer>(form, "timerCameras"), "OnTick", EventArgs.Empty);
                 for (DateTime end = DateTime.Now.AddSeconds(60); map.Image == shown && DateTime.Now < end; Thread.Sleep(10))
                     Application.DoEvents();
                 Assert.NotSame(cameras, Forms.Get<DataRowCollection>(form, "cameras"));

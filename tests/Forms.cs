@@ -22,10 +22,10 @@ namespace CameraTests
             return (T) form.GetType().GetField(field, Private).GetValue(form);
         }
 
-        /// <summary>Raises a protected event method of a control or timer, such as OnTick or OnMouseUp.</summary>
-        public static void Raise(object target, string method, EventArgs e)
+        /// <summary>Calls a protected or private method of a form, control or timer, such as OnTick, OnMouseUp or RefreshCameras.</summary>
+        public static void Call(object target, string method, params object[] arguments)
         {
-            target.GetType().GetMethod(method, Private).Invoke(target, new object[] { e });
+            target.GetType().GetMethod(method, Private).Invoke(target, arguments);
         }
 
         /// <summary>Runs the action in the named culture, as on a machine set to it.</summary>
