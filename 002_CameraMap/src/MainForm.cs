@@ -130,10 +130,10 @@ namespace CameraMap
         private void RefreshCameras()
         {
             int tileSize = 6; // lessen this if most of the requests time out
-            int xTiles = (int) 60 / tileSize;
+            int xTiles = 60 / tileSize;
             // The area from longitude -126 to -66 and latitude 24 to 48 is split into 6-degree
             // boxes, 10 columns by 4 rows, for 40 requests.
-            DataSet[] boxes = new DataSet[(int) 60 / tileSize * (int) 24 / tileSize];
+            DataSet[] boxes = new DataSet[xTiles * 24 / tileSize];
             int count = 0;
             DateTime start = DateTime.Now;
             Parallel.For(0, boxes.Length, new ParallelOptions() {MaxDegreeOfParallelism = 8 }, i =>
