@@ -174,9 +174,8 @@ namespace CamerasNearby
 
 			// The 255 by 170 request matches the size of each camera PictureBox.
 			IxmebexWebService.CameraImageResult result = cameraService.GetCameraImage6((int)cameras[camera]["CameraID"], 255, 170, 8, 4, IxmebexPassword);
-            Byte[] CameraImageBytes = result.Image;
 			
-			picturebox.Image = Image.FromStream(new MemoryStream(CameraImageBytes));
+			picturebox.Image = Image.FromStream(new MemoryStream(result.Image));
 			labelName.Text = (camera + 1) + ": " + cameras[camera]["Name"];
 			labelName.Visible = true;
 			labelCopyright.Text = cameras[camera]["CopyrightNotice"].ToString();
